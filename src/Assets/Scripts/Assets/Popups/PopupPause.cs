@@ -1,0 +1,72 @@
+using UnityEngine;
+
+public class PopupPause
+{
+    Transform trsf_pause = null;
+
+    public PopupPause()
+    {
+    }
+
+    public void Init()
+    {
+        trsf_pause = GameObject.Find("UI Root/Pages/Panel_Pause").transform;
+        trsf_pause.gameObject.SetActive(false);
+
+        string cont_btn_path = string.Format("Button_Retry");
+        var cont_btn = new ContinueButton();
+        cont_btn.Init(trsf_pause.Find(cont_btn_path), OnClick);
+        cont_btn.RegisterEscapeEvent();
+
+
+        string home_btn_path = string.Format("Button_Home");
+        var home_btn = new HomeButton();
+        home_btn.Init(trsf_pause.Find(home_btn_path), OnClick);
+    }
+
+    public void Uninit()
+    {
+        trsf_pause = null;
+    }
+
+
+
+    public void Active()
+    {
+        trsf_pause.gameObject.SetActive(true);
+        SoundManager.Singleton.SetPauseBGM(true);
+        SoundManager.Singleton.SetPauseFXM(true, Enums.Sound.피버준비);
+    }
+
+    public void Deactive()
+    {
+        trsf_pause.gameObject.SetActive(false);
+        SoundManager.Singleton.SetPauseBGM(false);
+        SoundManager.Singleton.SetPauseFXM(false, Enums.Sound.피버준비);
+    }
+
+
+
+    public void OnClick(BaseButton sendor, CustomEventArgs args)
+    {
+        if(sendor.GetType().Equals(typeof(ContinueButton)) == true)
+        {
+            MainGame page_game = PageManager.Singleton.curPage as MainGame;
+            if(page_game != null)
+            {
+                Deactive();
+                page_game.isStart = true;
+            }
+        }
+        else if(sendor.GetType().Equals(typeof(HomeButton)) == true)
+        {
+            //광고 제거가 안되었으면 VideoAd 노출
+            if (DataManager.Singleton.GameData.playCount >= MainGame.PLAY_COUNT_FOR_AD_SHOW && DataManager.Singleton.GameData.isRemoveAds == false)
+            {
+                AdsManager.instance.ShowRewardAd("");
+            }
+            Deactive();
+            PageManager.Singleton.ChangePage(Enums.Page.Main);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ContinueButton : BaseButton
+{
+    public ContinueButton()
+    {
+
+    }
+}

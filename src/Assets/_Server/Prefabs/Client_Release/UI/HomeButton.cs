@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HomeButton : BaseButton
+{
+    public HomeButton()
+    {
+
+    }
+}

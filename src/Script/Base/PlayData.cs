@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlayData
+{
+	#region Public Method
+
+	public void Clear()
+	{
+	}
+	#endregion
+}
