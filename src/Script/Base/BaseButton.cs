@@ -7,7 +7,7 @@ public class BaseButton
     protected CustomEventArgs eventArgs;
     protected UIButton uiBtn;
 
-    public virtual void Init(Transform trsf_btn_param, OnClickEvent onClickEvent_param, CustomEventArgs eventArgs_param)
+    public virtual void Init(Transform trsf_btn_param, OnClickEvent onClickEvent_param, CustomEventArgs eventArgs_param = null)
     {
         this.trsf_btn = trsf_btn_param;
         this.onClickEvent = onClickEvent_param;

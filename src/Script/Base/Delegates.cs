@@ -1,0 +1,3 @@
+public delegate void OnEvent();
+
+public delegate void OnClickEvent(BaseButton sender, CustomEventArgs args);
