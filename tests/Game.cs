@@ -73,6 +73,10 @@ static class Game
             Tap("Panel_Main/Popup_Option/Button_Close");
         if (Shown("Panel_Main/Popup_quit"))
             Tap("Panel_Main/Popup_quit/Button_Cancel");
+        if (Shown("Panel_Warnning"))
+            Tap("Panel_Warnning/Button_OK");
+        if (Shown("Panel_Reward"))
+            Tap("Panel_Reward/Popup/Button_OK");
         s_log.GetStringBuilder().Clear();
     }
 

@@ -317,7 +317,7 @@ public class GameTests
         Game.Tap("Panel_Result/Button_Retry");
         Assert.True(Game.Shown("Panel_MainGame"));
         Assert.False(Game.Shown("Panel_Result"));
-        Assert.False(Game.Shown("Panel_Result/Screen/Score_Box/Icon_Best"));
+        Assert.False(Game.Data.isBestScore);
 
         Game.WaitForRecipe();
         Game.WrongToContinue();
