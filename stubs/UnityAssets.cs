@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's assets, saved settings, sound and animation (UnityEngine):
 // no renderer, sound device or animation clips. Resources reads files from Resources/ beside the program,
-// PlayerPrefs keeps ints in a file there, AudioSource and Animator keep what they are told.
+// PlayerPrefs keeps ints in a file there, AudioSource keeps its state, Animator hands the ints it is set to the host.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,10 +21,11 @@ namespace UnityEngine
         public static Object Load(string p_path, Type p_type)
         {
             string full_path = Path.Combine(AppContext.BaseDirectory, "Resources", p_path);
-            if (Directory.Exists(Path.GetDirectoryName(full_path)) == false)
+            string dir = Path.GetDirectoryName(full_path);
+            if (Directory.Exists(dir) == false)
                 return null;
 
-            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(full_path), Path.GetFileName(full_path) + ".*"))
+            foreach (string file in Directory.GetFiles(dir, Path.GetFileName(full_path) + ".*"))
             {
                 Object asset;
                 if (Array.IndexOf(s_text_extensions, Path.GetExtension(file).ToLowerInvariant()) >= 0)

@@ -102,8 +102,12 @@ namespace UnityEngine
         internal void MarkDestroyed()
         {
             m_destroyed = true;
+            foreach (Component component in m_components)
+            {
+                if (component is MonoBehaviour)
+                    ((MonoBehaviour)component).StopAllCoroutines();
+            }
             EngineHost.s_behaviours.RemoveAll(b => b.gameObject == this);
-            EngineHost.s_coroutines.RemoveAll(c => c.m_owner.gameObject == this);
             foreach (Transform child in m_transform.m_children)
                 child.gameObject.MarkDestroyed();
         }
