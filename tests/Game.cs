@@ -50,6 +50,12 @@ static class Game
         return (int)(Convert.ToSingle(s_db[p_level.ToString()]["time"].ToString()) * 5);
     }
 
+    // 레벨의 레시피 조건 (min_count, max_count, type_count)
+    public static int LevelData(int p_level, string p_key)
+    {
+        return (int)s_db[p_level.ToString()][p_key];
+    }
+
     // 게임의 버튼으로 메인 페이지에 (팝업은 닫는다)
     public static void ToMain()
     {

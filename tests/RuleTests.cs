@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -51,6 +53,26 @@ public class RuleTests
         int score_41 = Game.Score;
         int count_41 = Game.PlayBurger();
         Assert.Equal(score_41 + 42 * 5 + count_41 * 10 + Game.TimeScore(41), Game.Score);
+    }
+
+    [Fact]
+    public void Recipe_SizeBetweenMinAndMax_TypesWithinTypeCount()
+    {
+        // 재료 종류 제한은 레벨 29~30, 36~40 에서만 드러나므로 여러 판
+        bool shorter_than_max = false;
+        for (int play = 0; play < 20; play++)
+        {
+            Game.StartGame();
+            for (int level = 1; level <= 40; level++)
+            {
+                List<int> recipe = Game.Recipe();
+                Assert.InRange(recipe.Count, Game.LevelData(level, "min_count"), Game.LevelData(level, "max_count"));
+                Assert.True(recipe.Skip(1).Take(recipe.Count - 2).Distinct().Count() <= Game.LevelData(level, "type_count"));
+                shorter_than_max |= recipe.Count < Game.LevelData(level, "max_count");
+                Game.PlayBurger();
+            }
+        }
+        Assert.True(shorter_than_max);
     }
 
     [Fact]

@@ -440,7 +440,7 @@ public class MainGame : IPage
             timer.SetTime(time);
 
             int recipe_size = Random.Range(min_count, max_count + 1);
-            for (int i = 0; i < max_count - 2; i++)
+            for (int i = 0; i < recipe_size - 2; i++)
             {
                 if (useIngredientsList.Count < type_count) //type_count = 레시피에 사용되는 재료 종류 개수
                 {
@@ -448,6 +448,8 @@ public class MainGame : IPage
                     index = Random.Range(0, totalIngredientsList.Count); //totalIngredientsList 중 하나
                     Enums.Mat mat;
                     mat = totalIngredientsList[index];
+                    if (useIngredientsList.Contains(mat) == false)
+                        useIngredientsList.Add(mat);
                     new_recipe.Add(mat);
                 }
                 else
