@@ -5,6 +5,7 @@ public class Logo : IPage
 {
     //정의
     Transform trsf_logo;
+    BaseButton buttonMenu;
 
     //초기화
     public void Init()
@@ -12,11 +13,15 @@ public class Logo : IPage
         trsf_logo = GameObject.Find("UI Root/Pages/Panel_Logo").transform;
         trsf_logo.gameObject.SetActive(false);
 
-        BaseButton buttonMenu = new BaseButton();
+        buttonMenu = new BaseButton();
         buttonMenu.Init(trsf_logo.Find("Sprite_Bg"), OnClick);
     }
     public void Uninit()
     {
+        if (buttonMenu != null)
+            buttonMenu.Uninit();
+        buttonMenu = null;
+
         trsf_logo = null;
     }
 

@@ -25,6 +25,7 @@ public class BaseButton
     public virtual void Uninit()
     {
         this.UnRegisterOnClickEvent();
+        this.UnRegisterEscapteEvent();
         this.trsf_btn = null;
         this.onClickEvent = null;
         this.eventArgs = null;

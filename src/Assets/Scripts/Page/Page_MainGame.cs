@@ -49,6 +49,7 @@ public class MainGame : IPage
     Coroutine cor_btn_change = null;
 
     List<MaterialButton> m_list_btn_mat = null;
+    PauseButton btn_pause = null;
     LitJson.JsonData m_db_game_play = null;
     #endregion
 
@@ -84,7 +85,7 @@ public class MainGame : IPage
 
         //일시정지 버튼 생성
         string btn_pause_path = string.Format("Buttons/Button_Pause");
-        var btn_pause = new PauseButton();
+        btn_pause = new PauseButton();
         btn_pause.Init(trsf_game.Find(btn_pause_path), new OnClickEvent(OnClick));
         btn_pause.RegisterEscapeEvent();
 
@@ -158,6 +159,11 @@ public class MainGame : IPage
             m_list_btn_mat[i].Uninit();
         }
         m_list_btn_mat.Clear();
+
+        //일시정지 버튼
+        if (btn_pause != null)
+            btn_pause.Uninit();
+        btn_pause = null;
 
         m_animator = null;
 

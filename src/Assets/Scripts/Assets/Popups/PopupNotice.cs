@@ -6,6 +6,7 @@ public class PopupNotice
 
     Transform trsf_popupNotice = null;
     UILabel lbl_notice = null;
+    BaseButton button = null;
 
     OnEvent on_event = null;
 
@@ -33,13 +34,17 @@ public class PopupNotice
 
         lbl_notice = trsf_popupNotice.Find("label").GetComponent<UILabel>();
 
-        BaseButton button = new BaseButton();
+        button = new BaseButton();
         button.Init(trsf_popupNotice.Find("Button_OK"), OnClick);
         button.RegisterEscapeEvent();
     }
 
     public void Uninit()
     {
+        if (button != null)
+            button.Uninit();
+        button = null;
+
         on_event = null;
 
         trsf_popupNotice = null;

@@ -4,6 +4,9 @@ public class PopupPause
 {
     Transform trsf_pause = null;
 
+    ContinueButton cont_btn = null;
+    HomeButton home_btn = null;
+
     public PopupPause()
     {
     }
@@ -14,18 +17,26 @@ public class PopupPause
         trsf_pause.gameObject.SetActive(false);
 
         string cont_btn_path = string.Format("Button_Retry");
-        var cont_btn = new ContinueButton();
+        cont_btn = new ContinueButton();
         cont_btn.Init(trsf_pause.Find(cont_btn_path), OnClick);
         cont_btn.RegisterEscapeEvent();
 
 
         string home_btn_path = string.Format("Button_Home");
-        var home_btn = new HomeButton();
+        home_btn = new HomeButton();
         home_btn.Init(trsf_pause.Find(home_btn_path), OnClick);
     }
 
     public void Uninit()
     {
+        if (cont_btn != null)
+            cont_btn.Uninit();
+        cont_btn = null;
+
+        if (home_btn != null)
+            home_btn.Uninit();
+        home_btn = null;
+
         trsf_pause = null;
     }
 
