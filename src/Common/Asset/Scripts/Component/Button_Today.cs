@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ButtonRankWeek : BaseButton
+public class ButtonRankToday : BaseButton
 {
     Transform trsf_on;
     Transform trsf_off;

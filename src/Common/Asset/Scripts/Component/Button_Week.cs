@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ButtonRankTotal : BaseButton
+public class ButtonRankWeek : BaseButton
 {
     Transform trsf_on;
     Transform trsf_off;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class ButtonRankToday : BaseButton
+public class ButtonRankTotal : BaseButton
 {
     Transform trsf_on;
     Transform trsf_off;
