@@ -79,25 +79,24 @@ public class MainGame : IPage
             MaterialButton i_btn = new MaterialButton();
             ButtonArgs i_arg = new ButtonArgs();
             i_arg.mat = i_mat;
-            i_btn.Init(trsf_game.Find(btn_path), new OnClickEvent(OnClick), i_arg);
+            i_btn.Init(trsf_game.Find(btn_path), OnClick, i_arg);
             m_list_btn_mat.Add(i_btn);
         }
 
         //일시정지 버튼 생성
-        string btn_pause_path = string.Format("Buttons/Button_Pause");
         btn_pause = new PauseButton();
-        btn_pause.Init(trsf_game.Find(btn_pause_path), new OnClickEvent(OnClick));
+        btn_pause.Init(trsf_game.Find("Buttons/Button_Pause"), OnClick);
         btn_pause.RegisterEscapeEvent();
 
 
         //준비화면 초기화
         ready = new Ready();
-        ready.Init(trsf_game.Find("Ready"), new OnEvent(OnReady));
+        ready.Init(trsf_game.Find("Ready"), OnReady);
 
 
         //타이머 초기화
         timer = new Timer();
-        timer.Init(trsf_game.Find("Timer"), m_animator, new OnEvent(OnTimeOver));
+        timer.Init(trsf_game.Find("Timer"), m_animator, OnTimeOver);
 
 
         //스코어 초기화
@@ -127,7 +126,7 @@ public class MainGame : IPage
 
         //피버 타임 초기화
         fever_time = new FeverTime();
-        fever_time.Init(trsf_game.Find("Patty_Time"), null, new OnEvent(OnFeverStart), null, new OnEvent(OnFeverEnd));
+        fever_time.Init(trsf_game.Find("Patty_Time"), null, OnFeverStart, null, OnFeverEnd);
 
 
         //일시정지 팝업 초기화
@@ -135,7 +134,7 @@ public class MainGame : IPage
         popup_pause.Init();
 
         popup_continue = new PopupContinue();
-        popup_continue.Init(trsf_game.Find("Popup_Retry"), new OnEvent(OnContinue), new OnEvent(OnContinueCancel));
+        popup_continue.Init(trsf_game.Find("Popup_Retry"), OnContinue, OnContinueCancel);
 
 
         //버거 카운트 라벨 초기화
@@ -441,8 +440,7 @@ public class MainGame : IPage
             int max_count = (int)db["max_count"];
             int type_count = (int)db["type_count"];
 
-            float time = 0;
-            time = System.Convert.ToSingle(db["time"].ToString());
+            float time = System.Convert.ToSingle(db["time"].ToString());
             timer.SetTime(time);
 
             int recipe_size = Random.Range(min_count, max_count + 1);
@@ -450,20 +448,16 @@ public class MainGame : IPage
             {
                 if (useIngredientsList.Count < type_count) //type_count = 레시피에 사용되는 재료 종류 개수
                 {
-                    int index;
-                    index = Random.Range(0, totalIngredientsList.Count); //totalIngredientsList 중 하나
-                    Enums.Mat mat;
-                    mat = totalIngredientsList[index];
+                    int index = Random.Range(0, totalIngredientsList.Count); //totalIngredientsList 중 하나
+                    Enums.Mat mat = totalIngredientsList[index];
                     if (useIngredientsList.Contains(mat) == false)
                         useIngredientsList.Add(mat);
                     new_recipe.Add(mat);
                 }
                 else
                 {
-                    int index;
-                    index = Random.Range(0, useIngredientsList.Count); //useIngredientsList 중 하나
-                    Enums.Mat mat;
-                    mat = useIngredientsList[index];
+                    int index = Random.Range(0, useIngredientsList.Count); //useIngredientsList 중 하나
+                    Enums.Mat mat = useIngredientsList[index];
                     new_recipe.Add(mat);
                 }
             }

@@ -16,15 +16,13 @@ public class PopupPause
         trsf_pause = GameObject.Find("UI Root/Pages/Panel_Pause").transform;
         trsf_pause.gameObject.SetActive(false);
 
-        string cont_btn_path = string.Format("Button_Retry");
         cont_btn = new ContinueButton();
-        cont_btn.Init(trsf_pause.Find(cont_btn_path), OnClick);
+        cont_btn.Init(trsf_pause.Find("Button_Retry"), OnClick);
         cont_btn.RegisterEscapeEvent();
 
 
-        string home_btn_path = string.Format("Button_Home");
         home_btn = new HomeButton();
-        home_btn.Init(trsf_pause.Find(home_btn_path), OnClick);
+        home_btn.Init(trsf_pause.Find("Button_Home"), OnClick);
     }
 
     public void Uninit()
