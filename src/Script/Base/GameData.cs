@@ -5,7 +5,7 @@ public class GameData
 {
 	#region Constant
 	public const string version = "1.9";
-	private const string KEY_BEST_SCROE			= "best_score";
+	private const string KEY_BEST_SCORE			= "best_score";
 	private const string KEY_BEST_BURGER_COUNT	= "best_burger_count";
 	private const string KEY_IS_BGM_ON			= "is_bgm_on";
 	private const string KEY_IS_FXM_ON			= "is_fxm_on";
@@ -43,7 +43,7 @@ public class GameData
 		set 
 		{ 
 			m_best_score = value;
-			PlayerPrefs.SetInt(KEY_BEST_SCROE, m_best_score);
+			PlayerPrefs.SetInt(KEY_BEST_SCORE, m_best_score);
 		}
 	}
 
@@ -150,9 +150,9 @@ public class GameData
 			m_is_vib_on = true;
 		}
 
-		if (PlayerPrefs.HasKey(KEY_BEST_SCROE))
+		if (PlayerPrefs.HasKey(KEY_BEST_SCORE))
 		{
-			m_best_score = PlayerPrefs.GetInt(KEY_BEST_SCROE);
+			m_best_score = PlayerPrefs.GetInt(KEY_BEST_SCORE);
 		}
 
 		if (PlayerPrefs.HasKey(KEY_PLAY_COUNT))

@@ -583,12 +583,12 @@ public class MainGame : IPage
     {
         m_is_start = false;
 
-        int num = (int)(m_cur_game_level * 0.25f);
-        if (num >= 10)
+        int level_down = (int)(m_cur_game_level * 0.25f);
+        if (level_down >= 10)
         {
-            num = 9;
+            level_down = 9;
         }
-        m_cur_game_level -= num;
+        m_cur_game_level -= level_down;
 
         m_cur_fever = 0;
         NextRecipe(); //레시피 선정

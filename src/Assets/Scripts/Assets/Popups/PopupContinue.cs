@@ -6,8 +6,8 @@ public class PopupContinue
     BaseButton btn_ok = null;
     BaseButton btn_cancel = null;
 
-    OnEvent even_ok = null;
-    OnEvent even_cancel = null;
+    OnEvent event_ok = null;
+    OnEvent event_cancel = null;
 
     public PopupContinue()
     {
@@ -18,8 +18,8 @@ public class PopupContinue
         trsf_popup = param_trsf_popup;
         trsf_popup.gameObject.SetActive(false);
 
-        even_ok = param_event_ok;
-        even_cancel = param_event_cancel;
+        event_ok = param_event_ok;
+        event_cancel = param_event_cancel;
 
         btn_ok = new BaseButton();
         btn_ok.Init(trsf_popup.Find("Button_OK"), OnClickBtnOk);
@@ -39,8 +39,8 @@ public class PopupContinue
             btn_cancel.Uninit();
         btn_cancel = null;
 
-        even_ok = null;
-        even_cancel = null;
+        event_ok = null;
+        event_cancel = null;
 
         trsf_popup = null;
     }
@@ -59,13 +59,13 @@ public class PopupContinue
 
     public void OnClickBtnOk(BaseButton p_sender, CustomEventArgs p_args)
     {
-        if(even_ok != null)
-            even_ok();
+        if(event_ok != null)
+            event_ok();
     }
 
     public void OnClickBtnCancel(BaseButton sender, CustomEventArgs args)
     {
-        if (even_cancel != null)
-            even_cancel();
+        if (event_cancel != null)
+            event_cancel();
     }
 }

@@ -39,7 +39,7 @@ public class FeverTime
     /// </summary>
     private Transform trsf_fever;
     private Transform trsf_helper;
-    private UISlider slider_fever_time;
+    private UISlider slider_fever_gauge;
     private UISlider slider_fever_timer;
     private UILabel lbl_time;
     private ButtonFever btn_fever;
@@ -79,7 +79,7 @@ public class FeverTime
         onFeverEndEvent = param_onFeverEndEvent;
         onFeverStartEvent = param_onFeverStartEvent;
         onFeverTryEndEvent = param_onFeverTryEndEvent;
-        slider_fever_time = trsf_fever.Find("Gauge_bg").GetComponent<UISlider>();
+        slider_fever_gauge = trsf_fever.Find("Gauge_bg").GetComponent<UISlider>();
         slider_fever_timer = trsf_fever.parent.Find("Fever_Timer").GetComponent<UISlider>();
 
         btn_fever = new ButtonFever();
@@ -101,7 +101,7 @@ public class FeverTime
         onFeverStartEvent = null;
         onFeverEndEvent = null;
         onFeverTryEndEvent = null;
-        slider_fever_time = null;
+        slider_fever_gauge = null;
         slider_fever_timer = null;
         trsf_fever = null;
     }
@@ -116,7 +116,7 @@ public class FeverTime
         helper_time = 0;
         isFever = false;
         isGameover = false;
-        slider_fever_time.value = 0;
+        slider_fever_gauge.value = 0;
 
         //튜토리얼 등장 여부 검사
         if (PlayerPrefs.HasKey(KEY_FEVER_HELPER))
@@ -145,7 +145,7 @@ public class FeverTime
             }
         }
 
-        if (slider_fever_time.value >= 1.0f && used_fever == false)
+        if (slider_fever_gauge.value >= 1.0f && used_fever == false)
         {
             helper_time += Time.deltaTime;
             if (helper_time >= show_helper_time)
@@ -163,7 +163,7 @@ public class FeverTime
         {
             if (isFever == true)
                 return;
-            if (slider_fever_time.value < 1.0f)
+            if (slider_fever_gauge.value < 1.0f)
                 return;
 
             isFever = true;
@@ -256,11 +256,11 @@ public class FeverTime
 
         if (fval > 0)
         {
-            slider_fever_time.value = fval;
+            slider_fever_gauge.value = fval;
         }
         else
         {
-            slider_fever_time.value = 0;
+            slider_fever_gauge.value = 0;
         }
     }
 
@@ -276,11 +276,11 @@ public class FeverTime
 
         if (p_fever_per > 0)
         {
-            slider_fever_time.value = p_fever_per;
+            slider_fever_gauge.value = p_fever_per;
         }
         else
         {
-            slider_fever_time.value = 0;
+            slider_fever_gauge.value = 0;
         }
     }
 
