@@ -212,9 +212,9 @@ public class FeverTime
 
         DrawFeverGauge();
 
-        if (fever_gauge > 1000.0f)
+        if (fever_gauge > max_fever_gauge)
         {
-            fever_gauge = 1000;
+            fever_gauge = max_fever_gauge;
 
             //피버 버튼에 애니메이션
             PlayFeverAnimator("Patty_on");
@@ -252,7 +252,7 @@ public class FeverTime
     /// </summary>
     private void DrawFeverGauge()
     {
-        float fval = fever_gauge / (float)max_fever_gauge;
+        float fval = fever_gauge / max_fever_gauge;
 
         if (fval > 0)
         {
