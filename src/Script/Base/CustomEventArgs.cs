@@ -1,8 +1,8 @@
+using UnityEngine;
+
 /// <summary>
 /// EventHandler Parameter Argument의 부모 클래스
 /// </summary>
-using UnityEngine;
-
 public class CustomEventArgs 
 {
 }

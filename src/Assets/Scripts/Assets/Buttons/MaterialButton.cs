@@ -3,9 +3,8 @@ using UnityEngine;
 public class MaterialButton : BaseButton
 {
     #region FIELD
-    #endregion
-
     UISprite sprt_btn;
+    #endregion
 
     #region FUNCTION
     public override void Init(Transform trsf_btn_param, OnClickEvent onClickEvent_param, CustomEventArgs eventArgs_param)
