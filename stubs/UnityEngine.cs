@@ -339,6 +339,11 @@ namespace UnityEngine
         {
             return (int)Math.Ceiling(p_value);
         }
+
+        public static float Min(float p_a, float p_b)
+        {
+            return Math.Min(p_a, p_b);
+        }
     }
 
     public struct Vector3

@@ -95,10 +95,14 @@ public class RuleTests
     [InlineData(350, "share_05", 11)]
     [InlineData(351, "share_06", 6)]
     [InlineData(700, "share_07", 11)]
+    [InlineData(1000, "share_07", 11)]
     public void Result_TierAndTowerHeightAtTheEdges(int p_burger_count, string p_share, int p_height)
     {
         Game.ToMain();
         Game.Data.burgerCount = p_burger_count;
+        for (int i = 1; i <= 11; i++)
+            Game.Obj(string.Format("Panel_Result/Screen/Burgers/Burgers ({0})", i)).transform.localPosition = new Vector3(0f, i * 100f, 0f);
+        Game.Obj("Panel_Result/Screen/Score_Box").transform.localPosition = new Vector3(0f, 0f, 0f);
         PageManager.Singleton.ChangePage(Enums.Page.Result);
 
         Assert.Equal(p_share, Game.Obj("Panel_Result/Screen/Texture").GetComponent<UITexture>().mainTexture.name);
@@ -106,6 +110,7 @@ public class RuleTests
             Assert.Equal(i <= p_height, Game.Shown(string.Format("Panel_Result/Screen/Burgers/Burgers ({0})", i)));
         Assert.Equal(p_height > 0, Game.Shown("Panel_Result/Screen/Score_Box"));
         Assert.Equal(p_height > 0, Game.Shown("Panel_Result/Screen/Burgers/Label_Count"));
+        Assert.Equal(p_height * 100f, Game.Obj("Panel_Result/Screen/Score_Box").transform.localPosition.y);
         Game.Tap("Panel_Result/Button_OK");
     }
 }

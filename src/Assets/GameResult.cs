@@ -204,7 +204,7 @@ public class GameResult : IPage
         else if (param_count >= 700)
         {
             path_format = string.Format(path_format, 7);
-            ratio = param_count / 700f;
+            ratio = Mathf.Min(param_count / 700f, 1f);
         }
 
         Texture tex = Resources.Load(path_format, typeof(Texture)) as Texture;
